@@ -21,9 +21,7 @@ public class GameTouchInput : MonoBehaviour {
 		if (Input.touchCount == 1){
 			Touch touch = Input.GetTouch (0);
 			Ray touchRay= camera.ScreenPointToRay(touch.position);
-			// The mask is passed as the third argument, which this Physics.Raycast overload reads
-			// as distance.
-			if (Physics.Raycast(touchRay, out hit, (int)tochInputMask)){
+			if (Physics.Raycast(touchRay, out hit, Mathf.Infinity, tochInputMask)){
 				if(touch.phase == TouchPhase.Began){
 					// The object hit at touch start receives the later up message, even if the
 					// finger ends over another object.

@@ -21,8 +21,7 @@ public class TouchInput : MonoBehaviour {
 		if (Input.touchCount == 1){
 			Touch touch = Input.GetTouch (0);
 			Ray touchRay= camera.ScreenPointToRay(touch.position);
-			// The mask is again passed as the distance argument.
-			if (Physics.Raycast(touchRay, out hit, (int)tochInputMask)){
+			if (Physics.Raycast(touchRay, out hit, Mathf.Infinity, tochInputMask)){
 				if(touch.phase == TouchPhase.Began){
 					recipient = hit.transform.gameObject;
 					touchList.Add(recipient);
