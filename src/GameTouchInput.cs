@@ -58,6 +58,11 @@ public class GameTouchInput : MonoBehaviour {
 					frontHandController.SendMessage("closeHandAnimation",frontHandController, SendMessageOptions.DontRequireReceiver);
 					backHandController.SendMessage("closeHandAnimation",backHandController, SendMessageOptions.DontRequireReceiver);
 				}
+				// A touch lifted or cancelled off every button is released as a cancelled one is.
+				if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && recipient != null){
+					recipient.SendMessage ("OnTouchUp", hit.point, SendMessageOptions.DontRequireReceiver);
+					recipient	= null;
+				}
 			}
 		}
 	}

@@ -47,6 +47,11 @@ public class TouchInput : MonoBehaviour {
 					recipient	= null;
 				}
 			}
+			// A touch lifted or cancelled off every button is released as a cancelled one is.
+			else if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && recipient != null){
+				recipient.SendMessage ("OnTouchUp", hit.point, SendMessageOptions.DontRequireReceiver);
+				recipient	= null;
+			}
 		}
 	}
 }
