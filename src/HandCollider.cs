@@ -65,7 +65,7 @@ public class HandCollider : MonoBehaviour {
 				isCatched=true;
 				isWin=true;
 				penGameObj.rigidbody.velocity = new Vector3 (0, 0 , 0);
-				addScoreHadnle();
+				addScoreHandle();
 			} 
 			// Once the hand reopens, the caught pencil is released the same way a missed one is
 			// thrown.
@@ -77,7 +77,7 @@ public class HandCollider : MonoBehaviour {
 		}
 	}
 
-	private void addScoreHadnle(){
+	private void addScoreHandle(){
 		if (isWin && canAddScore) {
 			canAddScore = false;
 			activeGameController.AddScore(1);
