@@ -51,7 +51,7 @@ public class PencilMoverController : MonoBehaviour {
 
 	void randDelayHangOnTop(){
 		if (isMustStop) {
-			// Only runs while the pencil is above z 100 after respawning; it is held still until
+			// Only runs while the pencil is below z 100; after respawning it is held still until
 			// randHangTime runs out.
 			if (transform.position.z < 100) {
 				if (randHangTime>0){
