@@ -38,20 +38,20 @@ public class GameTests {
 	static string GameOver () => Until(() => Time.timeScale == 0);
 
 	[Fact]
-	public void J1_MenuShowsBestScoreAndRunsTime () {
+	public void MenuShowsBestScoreAndRunsTime () {
 		Time.timeScale = 0;
 		Assert.Contains("Menu: Best score: 7", Start(7));
 		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
-	public void J2_StartButtonLoadsGame () {
+	public void StartButtonLoadsGame () {
 		Start(0);
 		Assert.StartsWith("[ActiveGame]", Program.Run("tap 240 400"));
 	}
 
 	[Fact]
-	public void J3_EscapeOnMenuQuits () {
+	public void EscapeOnMenuQuits () {
 		Start(0);
 		Engine.quit = false;
 		Program.Run("key Escape");
@@ -59,7 +59,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_GameOpensFrozenWithHintAndOverlay () {
+	public void GameOpensFrozenWithHintAndOverlay () {
 		Start(0);
 		string screen = Program.Run("tap 240 400");
 		Assert.Equal(0, Time.timeScale);
@@ -70,7 +70,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_PauseButtonTogglesRunningAndOverlay () {
+	public void PauseButtonTogglesRunningAndOverlay () {
 		Start(0);
 		Program.Run("tap 240 400");
 		string running = Program.Run("tap 40 760");
@@ -86,7 +86,7 @@ public class GameTests {
 
 	/// <summary>A tap on the front hand, which is on no button layer, is a tap on no button.</summary>
 	[Fact]
-	public void J6_TapOnNoButtonClosesBothHandsOnce () {
+	public void TapOnNoButtonClosesBothHandsOnce () {
 		Play(0);
 		Program.Run("tap 240 160");
 		string closed = Program.Run("wait 0.3");
@@ -98,7 +98,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_PencilHangsDropsAndRespawnsAndSceneryWraps () {
+	public void PencilHangsDropsAndRespawnsAndSceneryWraps () {
 		Play(0);
 		string background = Program.Run("wait 1");
 		Assert.True(background.Contains("Background background_1") || background.Contains("Background background_2"));
@@ -113,7 +113,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_CatchScoresOnePointPerPassAndNoGameOver () {
+	public void CatchScoresOnePointPerPassAndNoGameOver () {
 		Play(0);
 		string screen = Catch();
 		Assert.Contains("Score: 1", screen);
@@ -122,7 +122,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_MissedPencilEndsGame () {
+	public void MissedPencilEndsGame () {
 		Play(0);
 		Assert.Contains("GameOverText: Game Over!\n0", GameOver());
 		Assert.Equal(0, PlayerPrefs.GetInt("BestScore"));
@@ -131,7 +131,7 @@ public class GameTests {
 	[Theory]
 	[InlineData(0, "Game Over. New Record!\n1", 1)]
 	[InlineData(5, "Game Over!\n1", 5)]
-	public void J9_NewRecordOnlyWhenScoreBeatsBest (int best, string text, int saved) {
+	public void NewRecordOnlyWhenScoreBeatsBest (int best, string text, int saved) {
 		Play(best);
 		Catch();
 		Assert.Contains(text, GameOver());
@@ -140,7 +140,7 @@ public class GameTests {
 
 	/// <summary>Tapped so that "hand_3" shows from a few frames before the pencil enters to a few after.</summary>
 	[Fact]
-	public void J9_HandClosedBeforePencilEntersIsMiss () {
+	public void HandClosedBeforePencilEntersIsMiss () {
 		Play(0);
 		Until(() => Pencil.z < 7 && (Pencil.z + 1.5f) / -Find("Pencil").rigidbody.velocity.z * 60 < 19);
 		Program.Run("tap 400 600");
@@ -150,7 +150,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_GoRepAfterGameOverResumesWithScoreCleared () {
+	public void GoRepAfterGameOverResumesWithScoreCleared () {
 		Play(0);
 		Catch();
 		GameOver();
@@ -163,7 +163,7 @@ public class GameTests {
 	[Theory]
 	[InlineData("tap 320 320")]
 	[InlineData("key Escape")]
-	public void J11_BackGoesToMenuAndSavesBest (string back) {
+	public void BackGoesToMenuAndSavesBest (string back) {
 		Play(0);
 		Catch();
 		Program.Run("tap 40 760");
@@ -172,7 +172,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_KeyRReloadsGame () {
+	public void KeyRReloadsGame () {
 		Play(0);
 		Catch();
 		string screen = Program.Run("key R");
